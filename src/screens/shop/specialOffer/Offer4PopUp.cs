@@ -1,0 +1,16 @@
+using Assets.Main.src.app.specialOffer;
+using UnityEngine.UI;
+
+namespace Assets.Main.src.app.screens.shop.specialOffer
+{
+    class Offer4PopUp : ASpecialOfferPopupView
+	{
+		/// <summary>
+		/// Always shows offer 4, whatever id is passed.
+		/// </summary>
+		protected override void SetSettings(string offerId)
+		{
+            base.SetSettings(Assets.Main.src.app.specialOffer.OfferDefinition._OFFER_4);
+		}
+    }
+}

@@ -1,0 +1,6 @@
+namespace Assets.Main.src.app.specialOffer
+{
+    class Currency
+    {
+    }
+}
