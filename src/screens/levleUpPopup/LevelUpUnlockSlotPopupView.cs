@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screens.dailyBonus;
 using Assets.Main.src.app.components;
-using Assets.Main.src.app.screens.lobby.components;
 using Assets.Main.src.app.screen.levelScreen;
 
 namespace Assets.Main.src.app.screens.levleUpPopup

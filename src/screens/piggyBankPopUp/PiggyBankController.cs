@@ -125,8 +125,8 @@ namespace Assets.Main.src.app.screens.piggyBankPopUp
             var filled = false;
 
             // Comparing against the remaining room, instead of adding first, keeps Balance +
-            // amount from overflowing int. An exact fit does not count as filled.
-            if (amount > (Capacity - Balance))
+            // amount from overflowing int. An exact fit counts as filled.
+            if (amount >= (Capacity - Balance))
             {
                 filled = true;
                 Balance = Capacity;

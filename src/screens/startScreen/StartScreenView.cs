@@ -111,7 +111,7 @@ namespace Assets.Main.src.app.screens.startScreen
         {
             SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
 
-            if (GameModel.Instance._GameState.CurrentLevel.LevelID < 1)
+            if (GameModel.Instance._GameState.CurrentLevel.LevelID < 10)
             {
                 ScreenHolder.Instance.ShowScreen("NeedLevelPopup", "10");
                 return;
@@ -125,7 +125,7 @@ namespace Assets.Main.src.app.screens.startScreen
         {
             SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
 
-            if (GameModel.Instance._GameState.CurrentLevel.LevelID < 1)
+            if (GameModel.Instance._GameState.CurrentLevel.LevelID < 20)
             {
                 ScreenHolder.Instance.ShowScreen("NeedLevelPopup", "20");
                 return;
@@ -139,8 +139,7 @@ namespace Assets.Main.src.app.screens.startScreen
         {
             SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
 
-            // This machine, and the ones below it, unlock at the same level the popup names, for
-            // example level 30 here.
+            // Each machine unlocks at the level its popup names, for example level 30 here.
             if (GameModel.Instance._GameState.CurrentLevel.LevelID < 30)
             {
                 ScreenHolder.Instance.ShowScreen("NeedLevelPopup", "30");
