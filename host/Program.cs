@@ -58,7 +58,7 @@ public static class Program
                         continue;
                 }
             }
-            catch (Exception e) when (e is ArgumentException || e is IndexOutOfRangeException || e is FormatException || e is System.Collections.Generic.KeyNotFoundException)
+            catch (Exception e)
             {
                 Console.WriteLine("cannot: " + e.Message);
             }
