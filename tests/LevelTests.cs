@@ -1,4 +1,3 @@
-using System.Linq;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screen.levelScreen;
 using Assets.Main.src.game;

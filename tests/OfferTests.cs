@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.specialOffer;
 using Soomla.Store;

@@ -1,7 +1,6 @@
 // Replacement for the utilities' GameObject pool: a pool per prefab path, whose objects are reused
 // once they have been given back.
 using System.Collections.Generic;
-using Assets.External_Assets.Utils;
 using UnityEngine;
 
 namespace Assets.External_Assets.Utils.pool.gameObject
