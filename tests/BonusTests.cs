@@ -43,7 +43,8 @@ namespace Tests
             Application.SimulatedReachability = NetworkReachability.NotReachable;
             Show("NoCashPopup");
             Assert.Equal("LevelScreen > NoCashPopup > NoInternetPopup", Screens);
-            ScreenHolder.Instance.CloseLastPopup();
+            Click("NoInternetPopup/OkButton");
+            Assert.Equal("LevelScreen > NoCashPopup", Screens);
             Assert.True(Object("NoCashPopup/BonusStateReady").activeSelf);
             Assert.False(Object("NoCashPopup/BonusStateWait").activeSelf);
             Assert.False(Object("NoCashPopup/BonusStateFreeCredits").activeSelf);

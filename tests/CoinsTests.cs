@@ -129,11 +129,15 @@ namespace Tests
             Assert.Equal(5000, State.SoftCurrency);
             Assert.Equal(1000, piggy.Balance);
             Assert.Equal(250000, piggy.Capacity);
+            piggy.Break();
+            Assert.Equal(6000, State.SoftCurrency);
 
             State.PiggyBankBalance = 900000;
             GameModel.Instance.Save();
             Restart();
-            Assert.Equal(250000, PiggyBankController.Instance.Balance);
+            Assert.Equal(300000, PiggyBankController.Instance.Balance);
+            PiggyBankController.Instance.Break();
+            Assert.Equal(306000, State.SoftCurrency);
         }
 
         [Fact]

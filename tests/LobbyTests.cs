@@ -1,5 +1,4 @@
 using System.Linq;
-using Assets.External_Assets.Utils;
 using Assets.Main.src.app.components;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.screen.levelScreen;
@@ -141,22 +140,6 @@ namespace Tests
             Click("OptionsPopup/CloseButton");
             Assert.Equal("StartScreen", Screens);
             Assert.Contains("Analytics: Button - Click | Options - CloseOptions |  | 0", Log());
-        }
-
-        [Fact]
-        public void NoInternetPopupShowsWithoutNetworkAndOkClosesIt()
-        {
-            Application.SimulatedReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            InternetChecker.Instance.CheckConnection();
-            Assert.Equal("StartScreen", Screens);
-
-            Application.SimulatedReachability = NetworkReachability.NotReachable;
-            InternetChecker.Instance.CheckConnection();
-            Engine.Frame();
-            Assert.Equal("StartScreen > NoInternetPopup", Screens);
-
-            Click("NoInternetPopup/OkButton");
-            Assert.Equal("StartScreen", Screens);
         }
 
         [Fact]

@@ -57,7 +57,7 @@ namespace UnityEngine
 
         private static GameObject CopyTree(GameObject original, Transform parent, Dictionary<Object, Object> map)
         {
-            var copy = new GameObject(original.name, true) { _active = original._active };
+            var copy = new GameObject(original.name) { _active = original._active };
             copy.transform.SetParent(parent, false);
             map[original.transform] = copy.transform;
             foreach (Component component in original._components.Skip(1))
@@ -103,12 +103,6 @@ namespace UnityEngine
             {
                 go.DestroyTree(true);
             }
-            else if (o is Component component && component)
-            {
-                (component as MonoBehaviour)?.SendDestroy();
-                component._destroyed = true;
-                component.gameObject._components.Remove(component);
-            }
         }
     }
 
@@ -116,22 +110,13 @@ namespace UnityEngine
     {
         internal readonly List<Component> _components = new List<Component>();
         internal bool _active = true;
-        internal bool _asset;
+        internal bool _asset = true;
 
-        public GameObject(string name) : this(name, false)
-        {
-        }
-
-        internal GameObject(string name, bool asset)
+        internal GameObject(string name)
         {
             this.name = name;
-            _asset = asset;
             transform = new Transform { gameObject = this };
             _components.Add(transform);
-            if (!asset)
-            {
-                Engine._roots.Add(this);
-            }
         }
 
         public Transform transform { get; }
@@ -177,11 +162,6 @@ namespace UnityEngine
             {
                 child.gameObject.RefreshTree();
             }
-        }
-
-        public T AddComponent<T>() where T : Component
-        {
-            return (T)AddComponent(typeof(T));
         }
 
         public Component AddComponent(Type type)

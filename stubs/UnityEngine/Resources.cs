@@ -82,7 +82,7 @@ namespace UnityEngine
                 return found;
             }
             int slash = path.LastIndexOf('/');
-            var go = new GameObject(path.Substring(slash + 1), true);
+            var go = new GameObject(path.Substring(slash + 1));
             if (slash < 0)
             {
                 roots.Add(go);
@@ -116,7 +116,7 @@ namespace UnityEngine
                 Transform child = component.GetComponentsInChildren<Transform>(true).Skip(1).FirstOrDefault(t => t.gameObject.name == field.Name);
                 if (child == null)
                 {
-                    child = new GameObject(field.Name, true).transform;
+                    child = new GameObject(field.Name).transform;
                     child.SetParent(component.transform, false);
                 }
                 if (list)

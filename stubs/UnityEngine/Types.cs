@@ -3,7 +3,6 @@
 // ParticleSystem, SpriteRenderer, Animator): only what the game calls.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Net.NetworkInformation;
 
 namespace UnityEngine
@@ -44,11 +43,6 @@ namespace UnityEngine
         public static Vector3 operator *(Vector3 a, float d)
         {
             return new Vector3(a.x * d, a.y * d, a.z * d);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:0.0}, {1:0.0}, {2:0.0})", x, y, z);
         }
     }
 

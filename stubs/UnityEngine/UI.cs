@@ -35,11 +35,7 @@ namespace UnityEngine.UI
 {
     public class Button : MonoBehaviour
     {
-        public class ButtonClickedEvent : UnityEvent
-        {
-        }
-
-        public readonly ButtonClickedEvent onClick = new ButtonClickedEvent();
+        public readonly UnityEvent onClick = new UnityEvent();
         public bool interactable = true;
     }
 

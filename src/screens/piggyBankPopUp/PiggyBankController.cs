@@ -103,6 +103,7 @@ namespace Assets.Main.src.app.screens.piggyBankPopUp
             // Listening to currency changes is what makes spending feed the bank.
             PaymentsScript.Instance.SignalCurrencyBallanceChanged.AddListener(HandlerSignalCurrencyBalanceChanged);
             SignalOnPiggyBankBalanceChanged.AddListener(OnPiggyBankBalanceChanged);
+            OnPiggyBankBalanceChanged(Balance);
         }
 
         private void OnDestroy()
@@ -167,6 +168,7 @@ namespace Assets.Main.src.app.screens.piggyBankPopUp
             // next fill.
             TimesBroken++;
             Balance = InitialDeposit;
+            SignalOnPiggyBankBalanceChanged.Dispatch(Balance);
         }
 
         public void ResetToInitialValue()
