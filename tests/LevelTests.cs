@@ -81,15 +81,17 @@ namespace Tests
             Assert.Equal("$12", Text("PayTablePopup/Panel/PayTableBooks(Clone)/JQDesina1/CoinsText"));
             Assert.Equal("$1,250", Text("PayTablePopup/Panel/PayTableBooks(Clone)/Kniha3/CoinsText"));
 
+            Show("OptionsPopup");
             Show("PayTablePopup");
             Assert.True(table == null);
             Assert.Equal(1, panel.childCount);
 
             Click("PayTablePopup/BackButton");
+            Engine.Back();
             Engine.Wait(0.7f);
-            Assert.Equal("LevelScreen > PayTablePopup", Screens);
+            Assert.Equal("LevelScreen > OptionsPopup > PayTablePopup", Screens);
             Engine.Wait(0.2f);
-            Assert.Equal("LevelScreen", Screens);
+            Assert.Equal("LevelScreen > OptionsPopup", Screens);
             Assert.Equal(0, panel.childCount);
 
             State.CurrentLevelID = 10;
@@ -97,7 +99,9 @@ namespace Tests
             Show("PayTablePopup");
             Assert.Equal("$2K", Text("PayTablePopup/Panel/PayTableChipRunner(Clone)/KolesoTexts/Koleso1"));
             Assert.Equal("$250", Text("PayTablePopup/Panel/PayTableChipRunner(Clone)/KolesoTexts/Koleso5"));
-            ScreenHolder.Instance.CloseLastPopup();
+            Engine.Back();
+            Engine.Wait(0.8f);
+            Assert.Equal("LevelScreen", Screens);
 
             LevelScreenView.Instance._currentLevelID = "Levels/Unknown";
             Log();
@@ -162,6 +166,14 @@ namespace Tests
             Show("LevelUpUnlockSlotPopup");
             Click("LevelUpUnlockSlotPopup/OkButton");
             Assert.Equal("LevelScreen", Screens);
+
+            State.CurrentLevel.UnlockTableId = 8;
+            Show("LevelUpUnlockSlotPopup");
+            Assert.Equal("Slots8Sprite", SpriteName("LevelUpUnlockSlotPopup/SlotImage"));
+            Click("LevelUpUnlockSlotPopup/PlayNowButton");
+            Assert.Equal("LevelScreen", Screens);
+            Assert.Equal("Levels/Sizzling", LevelScreenView.Instance._currentLevelID);
+            Assert.True(LevelScreenView.Instance._currentLevel);
         }
     }
 }

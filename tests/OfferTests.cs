@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Assets.Main.src.app.model;
+using Assets.Main.src.app.screens.shop;
 using Assets.Main.src.app.specialOffer;
 using Soomla.Store;
 using UnityEngine;
@@ -82,6 +83,10 @@ namespace Tests
             Assert.Equal("4,99 €", Text("Offer1FreePopup/OldPriceText"));
             Assert.Equal("0 €", Text("Offer1FreePopup/CurrentPriceText"));
             oldPrice.MarketItem.MarketPriceAndCurrency = "$0.99";
+            Show("Offer1FreePopup");
+            Assert.Equal("$ 0", Text("Offer1FreePopup/CurrentPriceText"));
+            Object("Offer1FreePopup").GetComponent<ASpecialOfferPopupView>().OldPriceText = null;
+            oldPrice.MarketItem.MarketPriceAndCurrency = "4,99 €";
             Show("Offer1FreePopup");
             Assert.Equal("$ 0", Text("Offer1FreePopup/CurrentPriceText"));
         }

@@ -42,12 +42,17 @@ namespace Assets.Main.src.app.screens.levleUpPopup
             SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
             ScreenHolder.Instance.CloseLastPopup();
 
+            // Ids 1 to 7 map to level paths; any other id only closes the popup and keeps the
+            // current level.
+            if (GameModel.Instance._GameState.CurrentLevel.UnlockTableId < 1 || GameModel.Instance._GameState.CurrentLevel.UnlockTableId > 7)
+            {
+                return;
+            }
+
             // The current level is destroyed first so Init on "LevelScreen" loads the new id set
             // below.
             LevelScreenView.Instance.DestroyLevel();
 
-            // Ids 1 to 7 map to level paths; any other id only closes the popup and destroys the
-            // level.
             switch (GameModel.Instance._GameState.CurrentLevel.UnlockTableId)
             {
                 case 1:

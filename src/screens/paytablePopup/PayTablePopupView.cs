@@ -33,10 +33,13 @@ namespace Assets.Main.src.app.screens.paytablePopup
         /// </summary>
         void OnBackButtonClicked()
         {
-            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
+            // Guards against a second tap while the slide-out runs, whose Exit would close the
+            // screen below too.
+            if (!BackButton.interactable) return;
 
-            // Repeated taps during the animation each start another sequence, and each one ends by
-            // calling Exit.
+            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
+            BackButton.interactable = false;
+
             var mySequnce = DOTween.Sequence();
 
             mySequnce.Insert(0f,
@@ -69,6 +72,9 @@ namespace Assets.Main.src.app.screens.paytablePopup
         /// </summary>
         public override void Init(params object[] initParams)
         {
+            // Re-enabled on each Init because the previous back tap left it disabled.
+            BackButton.interactable = true;
+
             // Init can run again on the same popup, so any table still present is removed to keep
             // only one.
             if (PayTable != null)

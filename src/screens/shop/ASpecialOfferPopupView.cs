@@ -216,8 +216,8 @@ namespace Assets.Main.src.app.screens.shop
 
             // For a free offer, the current price is shown as zero with the old price's currency
             // symbol on the same side, for example "$ 0" or "0 $". This reads OldPriceText.text,
-            // so it relies on the old price being written above.
-            if (currentPrice == null && oldPrice != null && CurrentPriceText != null)
+            // so it runs only when the old price was written above.
+            if (currentPrice == null && oldPrice != null && OldPriceText != null && CurrentPriceText != null)
             {
                 string currency = StringHelper.GetCurrencySymbol(OldPriceText.text);
                 bool isLeading = StringHelper.IsCurrencyLeading(OldPriceText.text);
