@@ -1,21 +1,13 @@
 // Stand-in for the sound manager, the game's audio device: it plays nothing and logs what would be
 // heard, a sound effect unless effects are muted, the music and its volume.
-using System;
 using UnityEngine;
-
-public enum SoundDuckingSetting
-{
-    DoNotDuck
-}
 
 public static class SoundManager
 {
     private static bool _sfxMuted;
     private static bool _musicMuted;
 
-    public static void PlaySFX(AudioClip clip, bool looping = false, float delay = 0f, float volume = float.MaxValue,
-        float pitch = float.MaxValue, Vector3 location = default(Vector3), Action runOnEndFunction = null,
-        SoundDuckingSetting duckingSetting = SoundDuckingSetting.DoNotDuck, float duckVolume = 0f, float duckPitch = 1f)
+    public static void PlaySFX(AudioClip clip)
     {
         if (!_sfxMuted)
         {
@@ -23,7 +15,7 @@ public static class SoundManager
         }
     }
 
-    public static void Play(AudioClip clip, bool loop, Action runOnEndFunction = null)
+    public static void Play(AudioClip clip, bool loop)
     {
         Debug.Log("SoundManager: music " + clip.name + (_musicMuted ? " (muted)" : ""));
     }

@@ -121,7 +121,7 @@ namespace Assets.Main.src.app.screens.shop
         /// </summary>
         protected virtual void BuyButtonClick()
         {
-            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
 
             string additionalText = "firstImpresion-";
             if (!SpecialOfferManager.Instance.IsOfferCreatedFirstTime())
@@ -149,7 +149,7 @@ namespace Assets.Main.src.app.screens.shop
         /// </summary>
         protected virtual void OnCloseButtonClick()
         {
-            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
 
             ScreenHolder.Instance.CloseLastPopup();
 

@@ -65,7 +65,7 @@ namespace Assets.Main.src.app.screens.startScreen
 
         void MenuButtonClick()
         {
-            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
 
             ScreenHolder.Instance.ShowScreen("OptionsPopup");
 			MainContext.Instance.GoogleAnalyticsV3.LogEvent("Button - Click", "StartScreen - Menu", string.Empty, 0L);
@@ -73,7 +73,7 @@ namespace Assets.Main.src.app.screens.startScreen
 
         void CreditsButtonClick()
         {
-            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
 
             ScreenHolder.Instance.ShowScreen("CreditsPopup");
             MainContext.Instance.GoogleAnalyticsV3.LogEvent("Button - Click", "Credits - Menu", string.Empty, 0L);
@@ -90,7 +90,7 @@ namespace Assets.Main.src.app.screens.startScreen
 
         void PlayButton1Click()
         {
-            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
 
             // When the level is below the threshold, the level popup is shown with the level as a
             // string argument. The method returns before the slot id is set and before analytics
@@ -109,7 +109,7 @@ namespace Assets.Main.src.app.screens.startScreen
 
         void PlayButton2Click()
         {
-            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
 
             if (GameModel.Instance._GameState.CurrentLevel.LevelID < 10)
             {
@@ -123,7 +123,7 @@ namespace Assets.Main.src.app.screens.startScreen
 
         void PlayButton3Click()
         {
-            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
 
             if (GameModel.Instance._GameState.CurrentLevel.LevelID < 20)
             {
@@ -137,7 +137,7 @@ namespace Assets.Main.src.app.screens.startScreen
 
         void PlayButton4Click()
         {
-            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
 
             // Each machine unlocks at the level its popup names, for example level 30 here.
             if (GameModel.Instance._GameState.CurrentLevel.LevelID < 30)
@@ -152,7 +152,7 @@ namespace Assets.Main.src.app.screens.startScreen
 
         void PlayButton5Click()
         {
-            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
 
             if (GameModel.Instance._GameState.CurrentLevel.LevelID < 40)
             {
@@ -166,7 +166,7 @@ namespace Assets.Main.src.app.screens.startScreen
 
         void PlayButton6Click()
         {
-            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
 
             if (GameModel.Instance._GameState.CurrentLevel.LevelID < 50)
             {
@@ -180,7 +180,7 @@ namespace Assets.Main.src.app.screens.startScreen
 
         void PlayButton7Click()
         {
-            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
 
             if (GameModel.Instance._GameState.CurrentLevel.LevelID < 60)
             {
@@ -194,7 +194,7 @@ namespace Assets.Main.src.app.screens.startScreen
 
         void ComingSoonClick()
         {
-            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick, false, 0f, float.MaxValue, float.MaxValue, default(Vector3), null, SoundDuckingSetting.DoNotDuck, 0f, 1f);
+            SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
 
             ScreenHolder.Instance.ShowScreen("ComingSoonPopup");
             MainContext.Instance.GoogleAnalyticsV3.LogEvent("Button - Click", "StartScreen - Coming soon", string.Empty, 0L);
@@ -219,7 +219,7 @@ namespace Assets.Main.src.app.screens.startScreen
             // after every return to this screen.
             mainMenuScrollerScript.SetLevel(GameModel.Instance._GameState.CurrentLevel.LevelID);
 
-            SoundManager.Play(SoundModel.Instance.Soundtrack1, true, null);
+            SoundManager.Play(SoundModel.Instance.Soundtrack1, true);
             SoundManager.SetVolumeMusic(1f); 
             // Each time the start screen initializes, it asks for an interstitial ad at the
             // back-button position.
