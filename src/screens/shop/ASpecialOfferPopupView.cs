@@ -26,10 +26,10 @@ namespace Assets.Main.src.app.screens.shop
         public Text OldPriceText;
         public Text CurrentPriceText;
 
-        string CURRENT_PRICE;
-        string OLD_PRICE;
+        string m_PurchaseId;
+        string m_PurchaseIdOldPrice;
 
-        protected OfferDefinition m_DefinicDefinition;
+        protected OfferDefinition m_OfferDefinition;
 
         /// <summary>
         /// SetSettings runs before base.Awake, so the offer definition and price ids are set before
@@ -67,7 +67,7 @@ namespace Assets.Main.src.app.screens.shop
 
             // The rest of the method reads fields of this definition without a null check, so the
             // id must be known to SpecialOfferManager.
-            this.m_DefinicDefinition = SpecialOfferManager.Instance.GetOfferDefinitionByOfferId(offerId);
+            this.m_OfferDefinition = SpecialOfferManager.Instance.GetOfferDefinitionByOfferId(offerId);
             string currentVariant = SpecialOfferManager.Instance.GetOfferCurrentVariant();
             // The variant switches on one buy button and off the other. Any other variant string
             // leaves both buttons as they are in the scene.
@@ -104,10 +104,9 @@ namespace Assets.Main.src.app.screens.shop
                 this.BuyButtonVariantClaim.gameObject.SetActive(true);
             }
 
-            // These are store product ids, not display prices. A null current id marks an offer
-            // with no market purchase.
-            CURRENT_PRICE = m_DefinicDefinition._PurchaseId;
-            OLD_PRICE = m_DefinicDefinition._PurchaseIdOldPrice;
+            // A null current purchase id marks an offer with no market purchase.
+            m_PurchaseId = m_OfferDefinition._PurchaseId;
+            m_PurchaseIdOldPrice = m_OfferDefinition._PurchaseIdOldPrice;
         }
 
         protected override void Start() 
@@ -132,13 +131,13 @@ namespace Assets.Main.src.app.screens.shop
 
             // With no product id, the offer is bought by its offer id with the flag set to true.
             // Otherwise the market product is bought with the flag false.
-            if (CURRENT_PRICE == null)
+            if (m_PurchaseId == null)
             {
-                PaymentsScript.Instance.BuyItem(m_DefinicDefinition._OfferId, true);
+                PaymentsScript.Instance.BuyItem(m_OfferDefinition._OfferId, true);
             }
             else
             {
-                PaymentsScript.Instance.BuyItem(CURRENT_PRICE, false);
+                PaymentsScript.Instance.BuyItem(m_PurchaseId, false);
             }
         }
 
@@ -183,7 +182,7 @@ namespace Assets.Main.src.app.screens.shop
 
             // A pack is looked up only for a non-null id, so a missing old or current price
             // reaches InitVirtualCurrencyPack as null.
-            InitVirtualCurrencyPack((CURRENT_PRICE != null) ? PaymentsScript.Instance.GetVirtualCurrencyPackByProductId(CURRENT_PRICE) : null, (OLD_PRICE != null) ? PaymentsScript.Instance.GetVirtualCurrencyPackByProductId(OLD_PRICE) : null);
+            InitVirtualCurrencyPack((m_PurchaseId != null) ? PaymentsScript.Instance.GetVirtualCurrencyPackByProductId(m_PurchaseId) : null, (m_PurchaseIdOldPrice != null) ? PaymentsScript.Instance.GetVirtualCurrencyPackByProductId(m_PurchaseIdOldPrice) : null);
         }
 
         private void InitVirtualCurrencyPack(Soomla.Store.VirtualCurrencyPack currentPrice, VirtualCurrencyPack oldPrice)
