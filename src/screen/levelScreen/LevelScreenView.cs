@@ -5,6 +5,7 @@ using DG.Tweening;
 using Assets.Main.src.app.model;
 using Assets.Main.src.game.components;
 using Assets.Main.src.game;
+using Assets.Main.src.app.screens;
 
 
 using UnityEngine.UI;
@@ -15,7 +16,7 @@ namespace Assets.Main.src.app.screen.levelScreen
     /// Screen that hosts one slot level at a time, loaded as a prefab from Resources by its path,
     /// which is kept in _currentLevelID.
     /// </summary>
-    public class LevelScreenView : Main.src.app.screens.ScreenView
+    public class LevelScreenView : ScreenView
     {
         /// <summary>
         /// Set in Awake, so popups reach the open level through it; the last instance to wake wins.

@@ -169,7 +169,7 @@ namespace Assets.Main.src.app.screens.shop
         public override void FadeIn()
         {
             // With From(), the panel animates from y = -800 to its layout position over 0.5 s.
-            Panel.transform.DOMoveY(-800f, 0.5f).From().SetEase(Ease.OutBack).OnComplete(new TweenCallback(this.FadeInComplete));
+            Panel.transform.DOMoveY(-800f, 0.5f).From().SetEase(Ease.OutBack).OnComplete(FadeInComplete);
         }
 
         private void FadeInComplete()
@@ -185,7 +185,7 @@ namespace Assets.Main.src.app.screens.shop
             InitVirtualCurrencyPack((m_PurchaseId != null) ? PaymentsScript.Instance.GetVirtualCurrencyPackByProductId(m_PurchaseId) : null, (m_PurchaseIdOldPrice != null) ? PaymentsScript.Instance.GetVirtualCurrencyPackByProductId(m_PurchaseIdOldPrice) : null);
         }
 
-        private void InitVirtualCurrencyPack(Soomla.Store.VirtualCurrencyPack currentPrice, VirtualCurrencyPack oldPrice)
+        private void InitVirtualCurrencyPack(VirtualCurrencyPack currentPrice, VirtualCurrencyPack oldPrice)
         {
             if (oldPrice != null && OldPriceText != null)
             {

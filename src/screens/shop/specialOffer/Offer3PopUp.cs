@@ -10,7 +10,7 @@ namespace Assets.Main.src.app.screens.shop.specialOffer
 		/// </summary>
 		protected override void SetSettings(string offerId)
 		{
-            base.SetSettings(Assets.Main.src.app.specialOffer.OfferDefinition._OFFER_3);
+            base.SetSettings(OfferDefinition._OFFER_3);
 		}
     }
 }
