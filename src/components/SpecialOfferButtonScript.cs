@@ -44,12 +44,12 @@ namespace Assets.Main.src.app.components
                 return;
             }
 
-            var st = pairs[m_Index];
+            var pair = pairs[m_Index];
 
             Vector3 pos = textInfo.transform.localPosition;
             // Moves a fifth of the remaining distance each update, so the text eases in and the
             // speed depends on update rate.
-            pos.x += (st._PositionX - pos.x) / 5.0f;
+            pos.x += (pair._PositionX - pos.x) / 5.0f;
             textInfo.transform.localPosition = pos;
 
             m_Time -= GetDeltaTime();

@@ -73,8 +73,7 @@ namespace Assets.Main.src.app.screens.noCash
             SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
             ScreenHolder.Instance.CloseLastPopup();
 
-            bool awailable = SpecialOfferManager.Instance.TryToShowOfferAndWindow();
-            if (!awailable)
+            if (!SpecialOfferManager.Instance.TryToShowOfferAndWindow())
             {
                 AdsHelper.Instance.ShowInterestialOnPosition("POSITION_INTERESTIAL_BASIC");
             }

@@ -16,10 +16,10 @@ namespace Assets.Main.src.app.screens.options
         protected override void Awake()
         {
             base.Awake();
-            OkButton.onClick.AddListener(YesButtonClick);
+            OkButton.onClick.AddListener(OkButtonClick);
         }
 
-        private void YesButtonClick()
+        private void OkButtonClick()
         {
             SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
             ScreenHolder.Instance.CloseLastPopup();

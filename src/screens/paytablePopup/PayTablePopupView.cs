@@ -40,12 +40,12 @@ namespace Assets.Main.src.app.screens.paytablePopup
             SoundManager.PlaySFX(SoundModel.Instance.ButtonClick);
             BackButton.interactable = false;
 
-            var mySequnce = DOTween.Sequence();
+            var sequence = DOTween.Sequence();
 
-            mySequnce.Insert(0f,
+            sequence.Insert(0f,
                 Panel.transform.DOMoveY(800, 0.8f).SetEase(Ease.Linear));
 
-            mySequnce.AppendCallback(Exit);
+            sequence.AppendCallback(Exit);
         }
 
         /// <summary>

@@ -194,8 +194,8 @@ namespace Assets.Main.src.app.screens.piggyBankPopUp
         /// </summary>
         private void OnPiggyBankBalanceChanged(int newBalance)
         {
-            var p = PaymentsScript.Instance.GetVirtualCurrencyPackByProductId("piggy_bank_break");
-            p.CurrencyAmount = newBalance;
+            var pack = PaymentsScript.Instance.GetVirtualCurrencyPackByProductId("piggy_bank_break");
+            pack.CurrencyAmount = newBalance;
 
         }
     }
