@@ -20,10 +20,6 @@ namespace Assets.Main.src.app.components
         /// </summary>
         public static EffectHelper Instance;
 
-        public EffectHelper()
-        {
-        }
-
         private void Awake()
         {
             Instance = this;

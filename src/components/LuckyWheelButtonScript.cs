@@ -14,10 +14,6 @@ namespace Assets.Main.src.app.components
         public GameObject Nasobic;
         public Text NasobicText;
 
-        public LuckyWheelButtonScript()
-        {
-        }
-
         private void Awake()
         {
             LuckyButton.onClick.AddListener(LuckyButtonClick);

@@ -13,10 +13,6 @@ namespace Assets.Main.src.app.components
         public Animator Animator;
         private readonly int _animatorHashCoins = Animator.StringToHash("Coins");
 
-        public PiggyBankButtonScript()
-        {
-        }
-
         private void OnEnable()
         {
             // Ribbon is synced on enable because full-state signals sent while disabled are

@@ -19,10 +19,6 @@ namespace Assets.Main.src.app.components
         /// </summary>
         private float _rateSessionTime = 300.0f;
 
-        public RateUsController()
-        {
-        }
-
         private void Awake()
         {
             Instance = this;

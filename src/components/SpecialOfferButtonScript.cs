@@ -12,10 +12,6 @@ namespace Assets.Main.src.app.components
         private int m_Index;
         private float m_Time;
 
-        public SpecialOfferButtonScript()
-        {
-        }
-
         private void Awake()
         {
             // Each pair is a target x and how long to stay on it: 0, -130, -260 and -390, held for

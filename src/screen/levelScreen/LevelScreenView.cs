@@ -32,10 +32,6 @@ namespace Assets.Main.src.app.screen.levelScreen
         public Button MenuButton;
         public Button BackButton;
 
-        public LevelScreenView()
-        {
-        }
-
         protected override void Awake()
         {
             base.Awake();
