@@ -54,10 +54,10 @@ namespace Assets.Main.src.app.screens.startScreen
 
             MenuButton.onClick.AddListener(() => MenuButtonClick());
             CreditsButton.onClick.AddListener(() => CreditsButtonClick());
-            FreeCreditsButton.onClick.AddListener(() => FreeCreditsButtonButtonClick());
+            FreeCreditsButton.onClick.AddListener(() => FreeCreditsButtonClick());
         }
 
-        void FreeCreditsButtonButtonClick()
+        void FreeCreditsButtonClick()
         {
             ScreenHolder.Instance.ShowScreen("AdsMetaGamePopup");
             MainContext.Instance.GoogleAnalyticsV3.LogEvent("Button - Click", "StartScreen - FreeCredits", string.Empty, 0L);
