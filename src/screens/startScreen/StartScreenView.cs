@@ -1,4 +1,3 @@
-using UnityEngine;
 using UnityEngine.UI;
 using Assets.Main.src.app.model;
 using Assets.Main.src.app.components;
